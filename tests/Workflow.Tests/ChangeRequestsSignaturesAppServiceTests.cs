@@ -17,7 +17,7 @@ namespace Workflow.Tests
     {
         private static readonly DateTime ChangeDate = new DateTime(2026, 12, 1, 9, 30, 0);
 
-        private static List<ChangeRequestsSignaturesDto> Search(WorkflowDatabase db, int type, int? turn = null, int? user = null, int? employee = null,
+        private static List<ChangeRequestsSignaturesDto> Search(WorkflowDatabase db, int? type, int? turn = null, int? user = null, int? employee = null,
                                                                 string department = null, int? generalType = null, bool notActive = false, string country = null)
         {
             return db.Service.GetRequestSignatures(type, turn, user, employee, department, generalType, notActive, country);
@@ -56,6 +56,7 @@ namespace Workflow.Tests
 
             var all = Search(db, 0).Select(r => (r.RequestTypeCode, r.RequestSignatureCode)).OrderBy(r => r).ToArray();
             Assert.Equal(new[] { (1, 10L), (1, 11L), (2, 30L), (4, 40L), (21, 24L), (23, 21L), (23, 23L), (30, 20L) }, all);
+            Assert.Equal(all, Search(db, null).Select(r => (r.RequestTypeCode, r.RequestSignatureCode)).OrderBy(r => r).ToArray());
 
             var notActive = Search(db, 0, notActive: true).Select(r => (r.RequestTypeCode, r.RequestSignatureCode)).OrderBy(r => r).ToArray();
             Assert.Equal(new[] { (1, 11L), (30, 20L) }, notActive);
